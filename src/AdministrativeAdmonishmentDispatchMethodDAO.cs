@@ -1,4 +1,3 @@
-using System.Linq.Dynamic;
 using System.Linq.Expressions;
 using System.Transactions;
 using IS.DaldeNia.Core.Data;

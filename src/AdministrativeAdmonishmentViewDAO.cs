@@ -1,8 +1,5 @@
-using IS.DaldeNia.DAL.Common.DynamicFilter;
-using IS.DaldeNia.Platform.Common.DynamicFilter;
 using System;
 using System.Linq;
-using System.Linq.Dynamic;
 using System.Linq.Expressions;
 using System.Transactions;
 using System.Collections.Generic;

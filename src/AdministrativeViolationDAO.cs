@@ -37,7 +37,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
             }
         }
 
-        public  IList AdministrativeViolationViolationByPersonId(long person_Id)
+        public  List<Core.Data.AdministrativeViolation> AdministrativeViolationViolationByPersonId(long person_Id)
         { 
             return DbSet.Include(x => x.AdministrationViolationDecision).
                         Include(x => x.ArticleViolations).

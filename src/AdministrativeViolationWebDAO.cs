@@ -169,7 +169,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
                         owner).First();
 
             return _unitOfWork.ExecuteQuery<AdministrativeViolationView>(
-                GetPaging(pattern, page, limit, sort),
+                AdministrativeViolationViewDAO.GetPaging(pattern, page, limit, sort),
                 inspectorate != null && inspectorate.Code != 0 ? inspectorate.Id : (long?)null,
                 startDate,
                 endDate,
@@ -204,7 +204,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         public  AdministrativeViolation GetByIdForUpdateRevisionViolation(long id)
         {
             return DbSet
-                .Include(x => x.ArticleViolations.AdministrationViolationDecision.ArticleViolations)
+                .Include(x => x.AdministrationViolationDecision.ArticleViolations)
                 .Include(x => x.ArticleViolations)
                 .Include(x => x.ArticleViolations.TypePerson)
                 .Include(x => x.ProtocolSolution)

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System;
 using IS.DaldeNia.Core.Data;
-using IS.DaldeNia.Core.Data.Domain.PreventiveEvent.Views;
 using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.Core.Data.Domain.AdministrativeViolation.Views;
-using IS.DaldeNia.Core.Data.Domain.Administrative.Views;
 
 namespace IS.DaldeNia.DAL.AdministrativeViolation
 {

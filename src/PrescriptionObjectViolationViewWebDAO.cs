@@ -2,19 +2,15 @@ using System.Data.Entity;
 using System.Data.SqlClient;
 using System.Linq;
 using IS.DaldeNia.Core.Data;
-using IS.DaldeNia.Core.Data.Domain.Applications.Balance.ViewDO;
 using IS.DaldeNia.Core.Data.Enums;
 using IS.DaldeNia.Core.Data.Infrastructure;
 using IS.DaldeNia.Core.Data.Infrastructure.ParamQuery.AdministrativeViolation;
 using IS.DaldeNia.DAL.Common;
-using IS.DaldeNia.DAL.Common.Extensions;
 using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.Platform.Core.Data.Infrastructure;
-using IS.DaldeNia.Platform.Core.Data.Infrastructure.Exceptions;
 using IS.DaldeNia.Platform.Core.Data.Infrastructure.ParamQuery;
 using System.Collections.Generic;
 using System;
-using IS.DaldeNia.Core.Data.Extensions;
 
 namespace IS.DaldeNia.DAL.AdministrativeViolation
 {

@@ -1,7 +1,6 @@
 using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.DAL.Common;
-using IS.DaldeNia.DAL.Common.QueryObject.ParamQuery;
 using System;
 using System.Linq;
 using System.Data;

@@ -1,7 +1,5 @@
 using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.Core.Data;
-using IS.DaldeNia.DAL.Common.QueryObject.ParamQuery;
-using IS.DaldeNia.DAL.Common.LinqToQueryableEvolution;
 
 namespace IS.DaldeNia.DAL.AdministrativeViolation
 {

@@ -4,10 +4,7 @@ using System.Data.SqlClient;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.DAL.Common;
-using IS.DaldeNia.DAL.Common.QueryObject.ParamQuery;
-using IS.DaldeNia.DAL.Common.LinqToQueryableEvolution;
 using IS.DaldeNia.DAL.NSI;
-using SP = global::IS.DaldeNia.Platform.Core.Data.Consts.StoreProceduresConsts;
 
 namespace IS.DaldeNia.DAL.AdministrativeViolation
 {

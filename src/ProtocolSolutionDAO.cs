@@ -1,6 +1,4 @@
 using System.Data.Entity;
-using IS.DaldeNia.Core.Data.Core;
-using IS.DaldeNia.Core.Infrostructure.DAL;
 using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.Core.Data;
 using System.Data.SqlClient;

@@ -1,5 +1,3 @@
-using IS.DaldeNia.Core.Data.Core;
-using IS.DaldeNia.Core.Infrostructure.DAL;
 using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.Core.Data;
 

@@ -1,8 +1,6 @@
 using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.DAL.Common;
-using IS.DaldeNia.DAL.Common.QueryObject.ParamQuery;
-using IS.DaldeNia.DAL.Common.LinqToQueryableEvolution;
 
 namespace IS.DaldeNia.DAL.AdministrativeViolation
 {

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Data.Entity;
 using System.Linq;
-using IS.DaldeNia.Core.Data.Core;
-using IS.DaldeNia.Core.Infrostructure.DAL;
 using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.Core.Data;
 using System.Data.SqlClient;

@@ -1,0 +1,11 @@
+namespace IS.DaldeNia.Core.Data
+{
+    /// <summary>
+    /// Формулировка наказания
+    /// </summary>
+    public class PunishmentWordingType
+    {
+        public long Id { get; set; }
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace IS.DaldeNia.Core.Data
+{
+    /// <summary>
+    /// Тип лица
+    /// </summary>
+    public class TypePerson
+    {
+        public long Id { get; set; }
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace IS.DaldeNia.Core.Data
+{
+    /// <summary>
+    /// Вид нарушения
+    /// </summary>
+    public class ViolationType
+    {
+        public long Id { get; set; }
+        public string Name { get; set; }
+    }
+}

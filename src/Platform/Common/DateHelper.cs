@@ -1,0 +1,33 @@
+using System;
+
+namespace IS.DaldeNia.Platform.Common
+{
+    /// <summary>
+    /// Границы суток для отборов по периоду.
+    /// </summary>
+    public static class DateHelper
+    {
+        public static DateTime StartOfDay(this DateTime date)
+        {
+            return date.Date;
+        }
+
+        /// <summary>
+        /// Последняя секунда суток: 23:59:59.
+        /// </summary>
+        public static DateTime EndOfDay(this DateTime date)
+        {
+            return date.Date.AddDays(1).AddSeconds(-1);
+        }
+
+        public static DateTime? StartOfDay(this DateTime? date)
+        {
+            return date.HasValue ? StartOfDay(date.Value) : (DateTime?)null;
+        }
+
+        public static DateTime? EndOfDay(this DateTime? date)
+        {
+            return date.HasValue ? EndOfDay(date.Value) : (DateTime?)null;
+        }
+    }
+}

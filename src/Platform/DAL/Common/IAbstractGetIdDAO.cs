@@ -1,0 +1,7 @@
+namespace IS.DaldeNia.Platform.DAL.Common
+{
+    public interface IAbstractGetIdDAO<T>
+    {
+        T GetById(long id);
+    }
+}
