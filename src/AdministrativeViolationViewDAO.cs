@@ -319,7 +319,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
                 throw new ArgumentException("Недопустимое выражение сортировки", "sort");
             return string.Format(
                 "select * from (select row_number() over(order by " + sort + ", Id) as _pagenumber, t.* from ({0}) t) q where _pagenumber between {1} and {2} order by " + sort,
-                s, start, start + limit);
+                s, start + 1, start + limit);
         }
 
 
