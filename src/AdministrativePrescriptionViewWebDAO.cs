@@ -78,7 +78,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         {
             if (!(param is PrescriptionQueryParam))
             {
-                throw new Exception("Тип параметров для выборки предостережений не является PrescriptionQueryParam.");
+                throw new Exception("Тип параметров для выборки предписаний не является PrescriptionQueryParam.");
             }
 
             var concreteParam = (PrescriptionQueryParam)param;
