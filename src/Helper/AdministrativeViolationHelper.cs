@@ -18,9 +18,9 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Helper
         public static CheckBaseResponse CheckDeprivationByAdminPractice(CheckDeprivationEPGUArgument argument)
         {
             // The name is built the same way the SQL builds NameNew: spaces and the characters "
-            // '' * ( ) - _ # are removed, then it is upper-cased. Change both together or no row
+            // ' * ( ) - _ # are removed, then it is upper-cased. Change both together or no row
             // will match. A null surname gives a null name, and then no person is found.
-            string newName = argument.Surname == null ? null : (argument.Surname + ' ' + argument.FirstName + ' ' + argument.MiddleName).Replace("\"", "").Replace("''", "").Replace("*", "").Replace("(", "").Replace(")", "").Replace("-", "").Replace("_", "").Replace("#", "").Replace(" ", "").ToUpper();
+            string newName = argument.Surname == null ? null : (argument.Surname + ' ' + argument.FirstName + ' ' + argument.MiddleName).Replace("\"", "").Replace("'", "").Replace("*", "").Replace("(", "").Replace(")", "").Replace("-", "").Replace("_", "").Replace("#", "").Replace(" ", "").ToUpper();
 
             using (UnitOfWork uow = new UnitOfWork(false))
             {
