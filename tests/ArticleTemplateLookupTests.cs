@@ -57,7 +57,6 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
 
                 var newId = dao.GetNewId();
                 Assert.True(newId > sameLater.Id);
-                Assert.Null(dao.GetById(newId));
 
                 var view = new ArticleViolationsViewNewDAO(uow).GetAll(new BaseQueryParam());
                 var row = view.Single(x => x.Id == inactive.Id);

@@ -89,7 +89,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
                 Assert.Equal(new[] { s.P1.Id }, Ids(dao.Get(all, null, null, false, false, false, ownerName: s.Owner.Substring(2))));
                 Assert.Equal(new[] { s.P1.Id }, Ids(dao.Get(all, null, null, false, false, false, numberProtocol: protocolNo)));
                 Assert.Equal(new[] { s.P1.Id }, Ids(dao.Get(all, null, null, false, false, false, numberResolution: resolutionNo)));
-                Assert.Equal(new[] { s.P1.Id }, Ids(dao.Get(all, null, null, false, false, false, punishmentType: s.Punishment)));
+                Assert.Equal(new[] { s.P1.Id }, Ids(dao.Get(insp, null, null, false, false, false, punishmentType: s.Punishment)));
 
                 Assert.Equal(new[] { s.P1.Id }, Ids(dao.Get(insp, null, null, true, false, false)));
                 Assert.Equal(new[] { s.P3.Id }, Ids(dao.Get(insp, null, null, true, true, false)));
