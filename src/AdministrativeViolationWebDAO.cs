@@ -54,9 +54,9 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         {
             startDate = DateHelper.StartOfDay(startDate);
             endDate = DateHelper.EndOfDay(endDate);
+            protocolStartDate = DateHelper.StartOfDay(protocolStartDate);
+            decreeStartDate = DateHelper.StartOfDay(decreeStartDate);
             //До 23:59 выбранного дня
-            protocolStartDate = DateHelper.EndOfDay(protocolStartDate);
-            decreeStartDate = DateHelper.EndOfDay(decreeStartDate);
             protocolEndDate = DateHelper.EndOfDay(protocolEndDate);
             decreeEndDate = DateHelper.EndOfDay(decreeEndDate);
             string whereOnlyExpiredStatement = string.Empty;

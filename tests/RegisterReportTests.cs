@@ -161,7 +161,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
                 Assert.Equal(s.All, Ids(rows));
                 Assert.Equal(3, count);
                 Assert.Equal(new[] { true, false, false }, rows.Select(x => x.IsChecked));
-                rows = web.GetRegisterDataWithPaging(new Inspectorate { Id = -1 }, null, null, true, false, protocolNo, null, null, resolutionNo, null, null, s.Db.Article.Number, s.Punishment,
+                rows = web.GetRegisterDataWithPaging(new Inspectorate { Id = -1 }, null, null, true, false, protocolNo, new DateTime(2024, 3, 1), null, resolutionNo, new DateTime(2024, 3, 20), null, s.Db.Article.Number, s.Punishment,
                     s.Db.Person.Name, s.Owner, true, 0, 10, "OperationDate", out count, null);
                 Assert.Equal(new[] { s.P1.Id }, Ids(rows));
 
