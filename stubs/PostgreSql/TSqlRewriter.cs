@@ -39,7 +39,7 @@ namespace PostgreSqlStandIn
     /// T-SQL to PostgreSQL: [x] -> "x" (lower case; "x" is kept); N'..' -> '..' (literals copied untouched);
     /// TOP n -> LIMIT n at the end of that SELECT; convert(datetime2, '..', 121) -> CAST('..' AS timestamp);
     /// INSERT/DELETE without INTO/FROM; EF's "SELECT [Id] ... WHERE @@ROWCOUNT > 0 AND [Id] = scope_identity()"
-    /// -> RETURNING; SQL Server type names in CAST; COUNT/SUM keep T-SQL result types; DATEPART(unit, ..);
+    /// -> RETURNING; SQL Server type names in CAST; COUNT/SUM keep T-SQL result types;
     /// CROSS/OUTER APPLY -> JOIN LATERAL. Running it twice changes nothing more.
     /// </summary>
     public static class TSqlRewriter
@@ -163,13 +163,6 @@ namespace PostgreSqlStandIn
                 else if (w == "CONVERT" && next == "(" && Convert(t, nx, sb, out int last))
                 {
                     i = last;
-                }
-                else if (w == "DATEPART" && next == "(" && Next(t, nx) < t.Count && t[Next(t, nx)].Kind == K.Word)
-                {
-                    int unit = Next(t, nx);
-                    sb.Append("dbo.datepart('").Append(t[unit].Text.ToLowerInvariant()).Append('\'');
-                    levels.Add(level = new Level());
-                    i = unit;
                 }
                 else if (next == "(" && Functions.TryGetValue(w, out string function))
                 {

@@ -9,21 +9,6 @@ CREATE OR REPLACE FUNCTION dbo.year(d timestamp) RETURNS integer
     LANGUAGE sql IMMUTABLE STRICT AS 'SELECT EXTRACT(YEAR FROM d)::integer';
 CREATE OR REPLACE FUNCTION dbo.month(d timestamp) RETURNS integer
     LANGUAGE sql IMMUTABLE STRICT AS 'SELECT EXTRACT(MONTH FROM d)::integer';
--- DATEPART(unit, d): the rewriter quotes the unit ('year', 'month', 'day', 'hour', ...).
-CREATE OR REPLACE FUNCTION dbo.datepart(unit text, d timestamp) RETURNS integer
-    LANGUAGE sql IMMUTABLE STRICT AS $$
-    SELECT CASE lower(unit)
-        WHEN 'dayofyear' THEN EXTRACT(DOY FROM d)::integer
-        WHEN 'weekday' THEN EXTRACT(DOW FROM d)::integer + 1
-        WHEN 'millisecond' THEN (EXTRACT(MILLISECONDS FROM d)::integer % 1000)
-        ELSE floor(date_part(lower(unit), d))::integer END
-    $$;
-CREATE OR REPLACE FUNCTION dbo.len(s text) RETURNS integer
-    LANGUAGE sql IMMUTABLE STRICT AS 'SELECT length(rtrim(s))';
-CREATE OR REPLACE FUNCTION dbo.charindex(needle text, haystack text) RETURNS integer
-    LANGUAGE sql IMMUTABLE STRICT AS 'SELECT strpos(haystack, needle)';
-CREATE OR REPLACE FUNCTION dbo.getdate() RETURNS timestamp
-    LANGUAGE sql STABLE AS 'SELECT localtimestamp';
 CREATE OR REPLACE FUNCTION dbo.sysdatetime() RETURNS timestamp
     LANGUAGE sql STABLE AS 'SELECT localtimestamp';
 
