@@ -34,9 +34,9 @@ export PGOPTIONS="-c client_min_messages=warning"
 psql -d daldenia -c "ALTER DATABASE daldenia SET search_path = dbo, public" \
   -c "DROP SCHEMA IF EXISTS dbo CASCADE" -c "CREATE SCHEMA dbo"
 export PGOPTIONS="$PGOPTIONS -c search_path=dbo,public"
-psql -d daldenia -f "$HERE/compat.sql"
+psql -d daldenia -o /dev/null -f "$HERE/compat.sql"
 if [ -f "$ROOT/src/Database/schema.sql" ]; then
-  psql -d daldenia -f "$ROOT/src/Database/schema.sql"
+  psql -d daldenia -o /dev/null -f "$ROOT/src/Database/schema.sql"
 else
   echo "no $ROOT/src/Database/schema.sql yet: loaded compat.sql only" >&2
 fi
