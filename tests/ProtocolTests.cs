@@ -413,28 +413,33 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
                 p.CertificateSerie = "77АА";
                 p.CertificateNumber = 123456;
                 var born = db.Person.BirthDate.Value;
-                Func<DateTime, int> check = birth =>
+                Func<DateTime, long?> check = birth =>
                 {
                     uow.SaveChanges();
                     // The name "Иванов Иван <n>" given in other case, spacing and punctuation.
                     var response = AdministrativeViolationHelper.CheckDeprivationByAdminPractice(new CheckDeprivationEPGUArgument
                         { Surname = "иванов-", FirstName = "(Иван)", MiddleName = db.Person.PersonNumber + " #'", BirthDate = birth });
-                    Assert.Equal(response.Code == 3 ? p.Id : (long?)null, response.Id);
-                    return response.Code;
+                    Assert.Equal(response.Code == 3, response.Id.HasValue);
+                    return response.Id;
                 };
 
-                Assert.Equal(3, check(born));
-                Assert.Equal(2, check(born.AddDays(1)));
+                Assert.Equal(p.Id, check(born));
+                Assert.Null(check(born.AddDays(1)));
                 p.AdministrationViolationDecision.ReturnDate = DateTime.Now.AddDays(10);
-                Assert.Equal(3, check(born));
+                Assert.Equal(p.Id, check(born));
                 p.AdministrationViolationDecision.ReturnDate = DateTime.Now.AddDays(-1);
-                Assert.Equal(2, check(born));
+                Assert.Null(check(born));
                 p.AdministrationViolationDecision.ReturnDate = null;
                 p.CertificateNumber = null;
-                Assert.Equal(2, check(born));
-                p.CertificateNumber = 1;
+                Assert.Null(check(born));
+                // The licence is taken with the protocol, before any decision: no decision, no return date.
+                var q = db.Protocol(uow, Day);
+                q.CertificateIsConfiscation = true;
+                q.CertificateSerie = "77КМ";
+                q.CertificateNumber = 654321;
+                Assert.Equal(q.Id, check(born));
                 db.Person.IsDeprivation = false;
-                Assert.Equal(2, check(born));
+                Assert.Null(check(born));
             }
         }
     }

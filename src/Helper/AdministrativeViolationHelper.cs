@@ -49,7 +49,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Helper
                             .Where(x => x.CertificateIsConfiscation == true
                                 && x.CertificateNumber.HasValue
                                 && x.CertificateSerie != null
-                                && (!x.AdministrationViolationDecision.ReturnDate.HasValue
+                                && (x.AdministrationViolationDecision == null || !x.AdministrationViolationDecision.ReturnDate.HasValue
                                     || x.AdministrationViolationDecision.ReturnDate > DateTime.Now))
                             .FirstOrDefault();
                         if (violation != null)
