@@ -110,7 +110,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
             using (var uow = Db.New())
             {
                 var dao = new ProtocolSupplementTemplateDAO(uow);
-                var byName = new Dictionary<string, SearchItem> { { "Name", new SearchItem { Value = n + "-" } } };
+                var byName = new Dictionary<string, SearchItem> { { "Name", new SearchItem { Value = "приложение " + n + "-" } } };
                 int count;
                 var page = dao.GetAllWithPaging(1, 2, "Name DESC", "Id", out count, byName, null);
                 Assert.Equal(5, count);

@@ -20,7 +20,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
 
         /// <summary>
         /// Three protocols of one person: p1 on 05.03 (protocol drawn 01.03, decision 20.03 12:00, fine 3000 of which
-        /// 1000 paid, owner, punishment type, charge reference, half sum, licence taken); p2 on 05.04 without decision;
+        /// 1000 paid, owner, punishment type, charge reference, half sum, licence taken); p2 on 05.04 23:59:59.700 without decision;
         /// p3 on 05.05, fine 500 unpaid, moved to FSSP. Both deadlines (+60 days) have passed.
         /// </summary>
         private class Set
@@ -34,7 +34,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
                 Db = new Db(uow);
                 var n = Db.Unique();
                 P1 = Db.Protocol(uow, D, 3000, 1000);
-                P2 = Db.Protocol(uow, D.AddMonths(1));
+                P2 = Db.Protocol(uow, D.AddMonths(1).Date.AddDays(1).AddMilliseconds(-300));
                 P3 = Db.Protocol(uow, D.AddMonths(2), 500);
                 Owner = "Владелец " + n;
                 Punishment = "Штраф " + n;
@@ -83,8 +83,8 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
                     new object[] { r1.FineSum, r1.FineSum1, r1.Paid, r1.ProtocolSerieNumber, r1.ResolutionSerieNumber, r1.IsExistGISGMPCharge, r1.PersonNumber, r1.PersonName, r1.OwnerName, r1.PunishmentType, r1.Inspectorate_Id, r1.ArticleViolationsNumberProtocol, r1.IsMovedToFSSP });
                 Assert.Equal(new object[] { null, 0m, 0m, false, null }, new object[] { rows[1].FineSum, rows[1].FineSum1, rows[1].Paid, rows[1].IsExistGISGMPCharge, rows[1].ResolutionSerieNumber });
 
-                // Code 0 means all inspectorates (the id -1 is then not used); text filters match parts of the value.
-                Assert.Equal(s.All, Ids(dao.Get(all, null, null, false, false, false, personName: s.Db.Person.Name.Substring(3))));
+                // Code 0 means all inspectorates (the id -1 is then not used); text filters match parts of the value, in any case.
+                Assert.Equal(s.All, Ids(dao.Get(all, null, null, false, false, false, personName: s.Db.Person.Name.Substring(3).ToLower())));
                 Assert.Equal(s.All, Ids(dao.Get(all, null, null, false, false, false, articleViolation: s.Db.Article.Number)));
                 Assert.Equal(new[] { s.P1.Id }, Ids(dao.Get(all, null, null, false, false, false, ownerName: s.Owner.Substring(2))));
                 Assert.Equal(new[] { s.P1.Id }, Ids(dao.Get(all, null, null, false, false, false, numberProtocol: protocolNo)));
@@ -103,6 +103,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
                 Assert.Equal(new[] { s.P1.Id }, Ids(dao.Get(insp, new DateTime(2024, 3, 20), new DateTime(2024, 3, 20), false, false, false)));
                 Assert.Empty(dao.Get(insp, new DateTime(2024, 3, 20), new DateTime(2024, 3, 20), false, false, false, protocolResolutionSearch: false));
                 Assert.Equal(new[] { s.P2.Id, s.P3.Id }, Ids(dao.Get(insp, new DateTime(2024, 4, 5), null, false, false, false)));
+                Assert.Equal(new[] { s.P2.Id }, Ids(dao.Get(insp, new DateTime(2024, 4, 5), new DateTime(2024, 4, 5), false, false, false)));
                 Assert.Equal(new[] { s.P1.Id }, Ids(dao.Get(insp, null, null, false, false, false, startDateProtocol: new DateTime(2024, 3, 1), endDateProtocol: new DateTime(2024, 3, 1))));
                 Assert.Equal(new[] { s.P3.Id }, Ids(dao.Get(insp, null, null, false, false, false, startDateResolution: D.AddMonths(2).Date, endDateResolution: D.AddMonths(2).Date)));
 
@@ -162,7 +163,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
                 Assert.Equal(3, count);
                 Assert.Equal(new[] { true, false, false }, rows.Select(x => x.IsChecked));
                 rows = web.GetRegisterDataWithPaging(new Inspectorate { Id = -1 }, null, null, true, false, protocolNo, new DateTime(2024, 3, 1), null, resolutionNo, new DateTime(2024, 3, 20), null, s.Db.Article.Number, s.Punishment,
-                    s.Db.Person.Name, s.Owner, true, 0, 10, "OperationDate", out count, null);
+                    s.Db.Person.Name.ToLower(), s.Owner, true, 0, 10, "OperationDate", out count, null);
                 Assert.Equal(new[] { s.P1.Id }, Ids(rows));
 
                 ITotalCounter total;

@@ -40,7 +40,7 @@ namespace PostgreSqlStandIn
     /// TOP n -> LIMIT n at the end of that SELECT; convert(datetime2, '..', 121) -> CAST('..' AS timestamp);
     /// INSERT/DELETE without INTO/FROM; EF's "SELECT [Id] ... WHERE @@ROWCOUNT > 0 AND [Id] = scope_identity()"
     /// -> RETURNING; SQL Server type names in CAST; COUNT/SUM keep T-SQL result types;
-    /// CROSS/OUTER APPLY -> JOIN LATERAL. Running it twice changes nothing more.
+    /// CROSS/OUTER APPLY -> JOIN LATERAL; LIKE -> ILIKE (no case, as SQL Server's collation). Running it twice changes nothing more.
     /// </summary>
     public static class TSqlRewriter
     {
@@ -174,6 +174,10 @@ namespace PostgreSqlStandIn
                                                     Text(t, nx, Close(t, nx) + 1).IndexOf("max", StringComparison.OrdinalIgnoreCase) >= 0);
                     if (dropSize) { i = Close(t, nx); if (type.EndsWith("char")) type = "text"; }
                     sb.Append(type);
+                }
+                else if (w == "LIKE")                 // SQL Server's usual collation compares without case
+                {
+                    sb.Append("ILIKE");
                 }
                 else if ((w == "CROSS" || w == "OUTER") && next == "APPLY")
                 {

@@ -13,11 +13,11 @@ namespace IS.DaldeNia.Platform.Common
         }
 
         /// <summary>
-        /// Последняя секунда суток: 23:59:59.
+        /// Последний момент суток, который хранит datetime SQL Server: 23:59:59.997.
         /// </summary>
         public static DateTime EndOfDay(this DateTime date)
         {
-            return date.Date.AddDays(1).AddSeconds(-1);
+            return date.Date.AddDays(1).AddMilliseconds(-3);
         }
 
         public static DateTime? StartOfDay(this DateTime? date)
