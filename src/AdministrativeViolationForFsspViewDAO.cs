@@ -31,12 +31,12 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         }
 
         /// <summary>
-        /// The id passed here goes straight to AdministrativePrescriptionDAO, so it is used as a
-        /// prescription id and the view row itself is not deleted.
+        /// The register's row id is the protocol's id, so the protocol behind the row is deleted
+        /// through AdministrativeViolationDAO, together with its payment charge reference.
         /// </summary>
         public override void DeleteAndCommit(long id)
         {
-            new AdministrativePrescriptionDAO(this._unitOfWork).DeleteAndCommit(id);
+            new AdministrativeViolationDAO(this._unitOfWork).DeleteAndCommit(id);
         }
 
         public AdministrativeViolationForFsspView GetByDecisionId(long id)
