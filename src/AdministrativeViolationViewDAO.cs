@@ -359,6 +359,8 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
 
         public List<PenaltyReportView> GetPenaltyReport(long? inspectorate_Id, DateTime? beginDate, DateTime? endDate)
         {
+            beginDate = DateHelper.StartOfDay(beginDate);
+            endDate = DateHelper.EndOfDay(endDate);
             return _unitOfWork.ExecuteQuery<PenaltyReportView>("SELECT * FROM fnPenaltyReport({0},{1},{2}) ORDER BY PersonName", inspectorate_Id, beginDate, endDate).ToList();
         }
 

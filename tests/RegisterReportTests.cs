@@ -212,7 +212,8 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
                 Assert.Equal(new object[] { s.P1.Id, "ВУ", s.P1.CertificateNumber }, new object[] { dep.Id, dep.CertificateSerie, dep.CertificateNumber });
                 Assert.Contains(s.P1.Id, Ids(dao.GetDeprivationReport(null, new DateTime(2024, 6, 1)), x => x.Id));
 
-                var penalty = dao.GetPenaltyReport(id, new DateTime(2024, 3, 1), new DateTime(2024, 5, 31));
+                // The period ends on p3's decision day (05.05 10:00), which counts up to its end.
+                var penalty = dao.GetPenaltyReport(id, new DateTime(2024, 3, 1), new DateTime(2024, 5, 5));
                 Assert.Equal(new (long, decimal?, decimal?)[] { (s.P1.Id, 3000, 1000), (s.P3.Id, 500, 0) }, penalty.OrderBy(x => x.Id).Select(x => (x.Id, x.FineSum, x.Paid)));
                 IAdministrativeViolationViewDAO half = dao;
                 Assert.Equal(new[] { s.P1.Id }, Ids(half.GetHalfSumAdmViolation(id, new DateTime(2024, 3, 20), new DateTime(2024, 3, 20)), x => x.Id));
@@ -276,7 +277,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
         }
 
         [Fact]
-        public void FsspRegisterReadsByDecisionAndDeletesThroughPrescriptionDao()
+        public void FsspRegisterReadsByDecisionAndDeletesTheProtocolBehindTheRow()
         {
             using (var uow = Db.New())
             {
@@ -289,11 +290,11 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
                 var prescription = new AdministrativePrescription { OperationDate = D, Person_Id = s.Db.Person.Id };
                 uow.DbSet<AdministrativePrescription>().Add(prescription);
                 uow.SaveChanges();
-                dao.DeleteAndCommit(prescription.Id);
+                dao.DeleteAndCommit(row.Id);
                 using (var other = Db.New())
                 {
-                    Assert.False(other.DbSet<AdministrativePrescription>().Any(x => x.Id == prescription.Id));
-                    Assert.True(other.DbSet<Protocol>().Any(x => x.Id == s.P3.Id));
+                    Assert.False(other.DbSet<Protocol>().Any(x => x.Id == s.P3.Id));
+                    Assert.True(other.DbSet<AdministrativePrescription>().Any(x => x.Id == prescription.Id));
                 }
             }
         }
