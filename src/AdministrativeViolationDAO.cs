@@ -418,11 +418,10 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         {
             try
             {
-                // Both bounds are midnight, so a record dated during 31 December after 00:00 is
-                // outside the range. In a year with no records Max of the nullable column gives
-                // null, and numbering starts at 1.
+                // Every record dated in the year counts, up to the end of 31 December. In a year
+                // with no records Max of the nullable column gives null, and numbering starts at 1.
                 var max = DbSet
-                    .Where(x => x.OperationDate >= new DateTime(year, 1, 1) && x.OperationDate <= new DateTime(year, 12, 31))
+                    .Where(x => x.OperationDate >= new DateTime(year, 1, 1) && x.OperationDate < new DateTime(year + 1, 1, 1))
                     .Select(x => x.NumberInYear)
                     .Max();
 
