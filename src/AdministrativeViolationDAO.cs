@@ -421,7 +421,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
                 // Every record dated in the year counts, up to the end of 31 December. In a year
                 // with no records Max of the nullable column gives null, and numbering starts at 1.
                 var max = DbSet
-                    .Where(x => x.OperationDate >= new DateTime(year, 1, 1) && x.OperationDate < new DateTime(year + 1, 1, 1))
+                    .Where(x => x.OperationDate >= new DateTime(year, 1, 1) && x.OperationDate <= new DateTime(year, 12, 31, 23, 59, 59, 997))
                     .Select(x => x.NumberInYear)
                     .Max();
 
