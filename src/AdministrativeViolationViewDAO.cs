@@ -311,12 +311,14 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         /// Wraps a query in ROW_NUMBER paging. Because sort is pasted straight into the SQL, it may
         /// contain only word characters, whitespace, commas, dots and square brackets; anything
         /// else throws ArgumentException. Id is added as a final sort key so rows with equal sort
-        /// values keep a fixed order from page to page.
+        /// values keep a fixed order from page to page; with no sort, pages follow Id alone.
         /// </summary>
         public static string GetPaging(string s, int start, int limit, string sort)
         {
             if (!string.IsNullOrEmpty(sort) && !Regex.IsMatch(sort, @"^[\w\s,.\[\]]+$"))
                 throw new ArgumentException("Недопустимое выражение сортировки", "sort");
+            if (string.IsNullOrEmpty(sort))
+                sort = "(SELECT NULL)";
             return string.Format(
                 "select * from (select row_number() over(order by " + sort + ", Id) as _pagenumber, t.* from ({0}) t) q where _pagenumber between {1} and {2} order by " + sort,
                 s, start + 1, start + limit);
@@ -405,7 +407,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
             // получение даты на (day) месяцев раньше
             var date = now.AddMonths(-day);
             return
-                _unitOfWork.ExecuteQuery<AdministrativeViolationViewForGeps>("SELECT * FROM vwAdministrativeViolationForGeps WHERE MONTH(OperationDate) > MONTH({0}) AND YEAR(OperationDate) >= YEAR({0}) AND FineSum1 > Paid AND PerfomanceDate IS NULL", DateHelper.StartOfDay(date))
+                _unitOfWork.ExecuteQuery<AdministrativeViolationViewForGeps>("SELECT * FROM vwAdministrativeViolationForGeps WHERE (YEAR(OperationDate) > YEAR({0}) OR MONTH(OperationDate) > MONTH({0}) AND YEAR(OperationDate) = YEAR({0})) AND FineSum1 > Paid AND PerfomanceDate IS NULL", DateHelper.StartOfDay(date))
                     .ToList();
         }
 
@@ -419,7 +421,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
             // получение даты на (day) месяцев раньше
             var date = now.AddMonths(-day);
             return
-                _unitOfWork.ExecuteQuery<AdministrativeViolationViewForGeps>("SELECT * FROM vwAdministrativeViolationForGeps WHERE MONTH(OperationDate) > MONTH({0}) AND YEAR(OperationDate) >= YEAR({0}) AND FineSum1 <= Paid", DateHelper.StartOfDay(date))
+                _unitOfWork.ExecuteQuery<AdministrativeViolationViewForGeps>("SELECT * FROM vwAdministrativeViolationForGeps WHERE (YEAR(OperationDate) > YEAR({0}) OR MONTH(OperationDate) > MONTH({0}) AND YEAR(OperationDate) = YEAR({0})) AND FineSum1 <= Paid", DateHelper.StartOfDay(date))
                     .ToList();
         }
 

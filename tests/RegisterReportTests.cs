@@ -130,6 +130,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
                 Assert.Equal(new[] { s.P1.Id, s.P2.Id }, Ids(dao.GetWithPaging(id, null, null, 0, 2, "OperationDate", out count)));
                 Assert.Equal(3, count);
                 Assert.Equal(new[] { s.P3.Id }, Ids(dao.GetWithPaging(id, null, null, 2, 2, "OperationDate", out count)));
+                Assert.Equal(s.All, Ids(dao.GetWithPaging(id, null, null, 0, 10, null, out count)).OrderBy(x => x));
                 Assert.Equal(new[] { s.P2.Id }, Ids(dao.GetWithPaging(id, D.AddMonths(1).Date, D.AddMonths(1).Date, 0, 10, "OperationDate", out count)));
                 Assert.Equal(1, count);
 
@@ -222,12 +223,12 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Tests
                 Assert.Equal(new object[] { 3L, 2L, 3500m, 1000m }, new object[] { control.ViolationsCount, control.DecisionsCount, control.FineSum, control.Paid });
 
                 // GEPS: unpaid / paid protocols dated after the month that lies region option 300 / 301 months back
-                // (options shared by all tests: added as 1 and 2 when missing, else read as they are).
-                int v300 = Option(uow, 300, "1"), v301 = Option(uow, 301, "2");
+                // (options shared by all tests: added as 12 and 13 when missing, else read as they are).
+                int v300 = Option(uow, 300, "12"), v301 = Option(uow, 301, "13");
                 var dates = new[] { DateTime.Now, DateTime.Now.AddMonths(-1), D };
                 var unpaid = dates.Select(d => s.Db.Protocol(uow, d, 700).Id).ToArray();
                 var paid = dates.Select(d => s.Db.Protocol(uow, d, 700, 700).Id).ToArray();
-                Func<int, long[], long[]> window = (v, ids) => ids.Where((x, i) => dates[i].Month > DateTime.Now.AddMonths(-v).Month && dates[i].Year >= DateTime.Now.AddMonths(-v).Year).ToArray();
+                Func<int, long[], long[]> window = (v, ids) => ids.Where((x, i) => dates[i].Year * 12 + dates[i].Month > DateTime.Now.AddMonths(-v).Year * 12 + DateTime.Now.AddMonths(-v).Month).ToArray();
                 Assert.Equal(window(v300, unpaid), Ids(dao.GetNotPaidAdmViolationForGEPS(), x => x.Id).Where(x => unpaid.Contains(x) || paid.Contains(x)).OrderBy(x => x));
                 Assert.Equal(window(v301, paid), Ids(dao.GetPaidAdmViolationForGEPS(), x => x.Id).Where(x => unpaid.Contains(x) || paid.Contains(x)).OrderBy(x => x));
             }
