@@ -257,10 +257,10 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
             // OperationDate must have a value here; a null date throws before any numbering
             // happens.
             var year = operation.OperationDate.Value.Year;
-            // The read of the current maximum and the save run in one ReadCommitted scope so the
-            // number and the saved record commit together; ReadCommitted alone does not stop two
-            // saves in the same year from reading the same maximum.
-            using (var scope = new System.Transactions.TransactionScope(System.Transactions.TransactionScopeOption.Required, new System.Transactions.TransactionOptions { IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted }))
+            // The read of the current maximum and the save run in one Serializable scope so the
+            // number and the saved record commit together, and two saves in the same year cannot
+            // both read the same maximum and commit it.
+            using (var scope = new System.Transactions.TransactionScope(System.Transactions.TransactionScopeOption.Required, new System.Transactions.TransactionOptions { IsolationLevel = System.Transactions.IsolationLevel.Serializable }))
             {
                 if (AdditionalFunctionsForRegion.GetIsUseAdmViolationNumber(Current.RegionCode))
                 {
