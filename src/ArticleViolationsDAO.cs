@@ -55,7 +55,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         /// </summary>
         public long GetNewId()
         {
-            long id = _unitOfWork.ExecuteQuery<long>("SELECT MAX(Id) FROM ArticleViolationsSet").FirstOrDefault();
+            long id = _unitOfWork.ExecuteQuery<long?>("SELECT MAX(Id) FROM ArticleViolationsSet").FirstOrDefault() ?? 0;
             ArticleViolations article;
             do
             {
