@@ -52,8 +52,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         }
 
         /// <summary>
-        /// Only Abolition is cast by name. Elsewhere the literal 1 is passed for punishmentType,
-        /// which equals Protocol, so renumbering this enum silently changes those calls.
+        /// The int value of each member is passed unchanged as punishmentType.
         /// </summary>
         private enum PunishmentType
         {
@@ -149,29 +148,27 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
             ret.Add(new ReportKCH6View(34, 4, ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст.20.25").Count));
             ret.Add(new ReportKCH6View(34, 5, ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.20.25").Count));
 
-            // From here on, dateType 2 and articleType 2 equal DateType.Resolution and
-            // ClauseType.Resolution, and punishmentType 1 equals PunishmentType.Protocol. Row 38
-            // is filled here in column 2 and again below in columns 8 to 11, so cells are keyed by
-            // the (row, column) pair, not by row alone.
-            ret.Add(new ReportKCH6View(38, 2, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "8.23", 1, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(39, 2, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 1, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(40, 2, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 19.22", 1, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1).Count));
+            // Row 38 is filled here in column 2 and again below in columns 8 to 11, so cells are
+            // keyed by the (row, column) pair, not by row alone.
+            ret.Add(new ReportKCH6View(38, 2, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "8.23", 1, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(39, 2, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 1, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(40, 2, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 19.22", 1, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
 
             // Each result is kept so that its Count and its Sum fill two cells from a single
             // query. The Sum cell sits seven rows below the Count cell: for example, row42's Count
             // goes to (42,3) and its Sum to (49,3).
-            var row42 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "8.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row43 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "8.23", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row44 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row45 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "9.3", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row46 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row47 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row48 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row49 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row50 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row51 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row52 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row53 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
+            var row42 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "8.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row43 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "8.23", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row44 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row45 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "9.3", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row46 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row47 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row48 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row49 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row50 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row51 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row52 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row53 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
 
             // Count cells for the held results. The variable names do not always match the target
             // row: row45 goes to (44,3), row46 to (45,2).
@@ -202,80 +199,80 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
             ret.Add(new ReportKCH6View(54, 4, row52.Sum));
             ret.Add(new ReportKCH6View(54, 5, row53.Sum));
 
-            // Uses dateType 3 (DateType.Abolition) with articleType 0, and puts the abolition
+            // Uses DateType.Abolition with articleType 0, and puts the abolition
             // reason in the punishmentId slot. The four calls differ only in typePersonId, which
             // selects the column: 3→2, 1→3, 4→4, 2→5.
-            ret.Add(new ReportKCH6View(59, 2, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, 3, 0, (int)PunishmentType.Abolition).Count));
-            ret.Add(new ReportKCH6View(59, 3, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, 3, 0, (int)PunishmentType.Abolition).Count));
-            ret.Add(new ReportKCH6View(59, 4, ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, 3, 0, (int)PunishmentType.Abolition).Count));
-            ret.Add(new ReportKCH6View(59, 5, ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, 3, 0, (int)PunishmentType.Abolition).Count));
+            ret.Add(new ReportKCH6View(59, 2, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
+            ret.Add(new ReportKCH6View(59, 3, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
+            ret.Add(new ReportKCH6View(59, 4, ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
+            ret.Add(new ReportKCH6View(59, 5, ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
 
-            // Passes dateType 1 and articleType 1 with no punishment filter, unlike the
-            // neighbouring court cells, which use 2, 2, 1.
-            ret.Add(new ReportKCH6View(61, 2, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", null, ProtocolSolutionConsts.SubmittedToCourt, 1, 1).Count));
+            // Passes the Protocol date and article types with no punishment filter, unlike the
+            // neighbouring court cells, which pass the Resolution types and PunishmentType.Protocol.
+            ret.Add(new ReportKCH6View(61, 2, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", null, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Protocol, (int)ClauseType.Protocol).Count));
 
             // Fills columns 8 onward in rows 12 and 13, which the first block already uses only in
             // columns 2 to 5, so no cell is written twice.
-            ret.Add(new ReportKCH6View(12, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.4", 1, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(13, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "19.7", 1, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
+            ret.Add(new ReportKCH6View(12, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.4", 1, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(13, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "19.7", 1, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
 
             // Each court result fills a Count cell in rows 15 to 33 and a Sum cell exactly twenty
             // rows lower. For example, court16_9 fills (16,9) with its Count and (36,9) with its
             // Sum. The suffix in each variable name is its Count cell.
-            var court15_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court16_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court16_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court16_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court16_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court17_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.2 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court17_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.2 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court17_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.2 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court17_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court18_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.3 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court18_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.3 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court18_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.3 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court18_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.3 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court19_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court19_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court19_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court20_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.2 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court20_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.2 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court20_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court21_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.3 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court21_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.3 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court21_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.3 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court22_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "17.7", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court22_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "17.7", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court23_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "17.9", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court24_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.4", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court24_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.4", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court25_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court25_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court25_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court25_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court26_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.2 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court26_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.2 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court26_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court27_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.3 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court27_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.3 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court27_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.3 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court28_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court28_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court28_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court28_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court29_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "19.6", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court30_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "19.7", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court30_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "19.7", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court30_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "19.7", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court30_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "19.7", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court31_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "19.26", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court32_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "19.33", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court32_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "19.33", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court32_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "19.33", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court33_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court33_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court33_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var court33_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
+            var court15_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court16_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court16_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court16_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court16_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court17_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.2 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court17_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.2 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court17_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.2 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court17_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court18_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.3 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court18_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.3 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court18_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.3 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court18_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.3 ст.14.43", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court19_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court19_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court19_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court20_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.2 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court20_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.2 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court20_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court21_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.3 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court21_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.3 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court21_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.3 ст.14.44", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court22_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "17.7", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court22_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "17.7", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court23_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "17.9", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court24_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.4", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court24_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.4", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court25_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court25_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court25_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court25_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court26_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.2 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court26_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.2 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court26_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court27_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.3 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court27_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.3 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court27_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.3 ст.19.4.1", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court28_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court28_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court28_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court28_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court29_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "19.6", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court30_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "19.7", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court30_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "19.7", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court30_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "19.7", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court30_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "19.7", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court31_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "19.26", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court32_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "19.33", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court32_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "19.33", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court32_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "19.33", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court33_8 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court33_9 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court33_10 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var court33_11 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
 
             // Column follows typePersonId in this block: 3→8, 1→9, 4→10, 2→11.
             ret.Add(new ReportKCH6View(15, 8, court15_8.Count));
@@ -391,29 +388,29 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
 
             // These cells differ from the court block above only in the value passed as
             // punishmentId.
-            ret.Add(new ReportKCH6View(55, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 2, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(57, 9, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.3 ст.19.4.1", 6, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(58, 9, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.5", 6, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(60, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.2 ст.14.43", 10000, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(60, 10, ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.2 ст.14.43", 10000, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(60, 11, ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст.14.43", 10000, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(61, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.3 ст.14.43", 10000, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(61, 10, ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.3 ст.14.43", 10000, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(61, 11, ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.3 ст.14.43", 10000, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(63, 10, ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.3 ст.14.43", 7, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
+            ret.Add(new ReportKCH6View(55, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 2, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(57, 9, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.3 ст.19.4.1", 6, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(58, 9, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.5", 6, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(60, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.2 ст.14.43", 10000, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(60, 10, ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.2 ст.14.43", 10000, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(60, 11, ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст.14.43", 10000, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(61, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.3 ст.14.43", 10000, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(61, 10, ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.3 ст.14.43", 10000, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(61, 11, ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.3 ст.14.43", 10000, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(63, 10, ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.3 ст.14.43", 7, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
             // Two typePersonId values are counted separately and added into the single cell
             // (64,10). If 2 is selected and 4 is selected, for example, the cell gets 2 + 4 = 6.
-            var row101 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "17.7", 7, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count;
-            var row102 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "17.7", 7, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count;
+            var row101 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "17.7", 7, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count;
+            var row102 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "17.7", 7, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count;
             ret.Add(new ReportKCH6View(64, 10, row101 + row102));
-            ret.Add(new ReportKCH6View(66, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.20.25", 4, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(68, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.20.25", 5, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
+            ret.Add(new ReportKCH6View(66, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.20.25", 4, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(68, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.20.25", 5, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
             // Same shape as the higher-authority abolition cells, using the OnCourt reason and
             // columns 8 to 11.
-            ret.Add(new ReportKCH6View(71, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "", PunishmentAbolitionReasonConsts.OnCourt, null, 3, 0, (int)PunishmentType.Abolition).Count));
-            ret.Add(new ReportKCH6View(71, 9, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "", PunishmentAbolitionReasonConsts.OnCourt, null, 3, 0, (int)PunishmentType.Abolition).Count));
-            ret.Add(new ReportKCH6View(71, 10, ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "", PunishmentAbolitionReasonConsts.OnCourt, null, 3, 0, (int)PunishmentType.Abolition).Count));
-            ret.Add(new ReportKCH6View(71, 11, ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "", PunishmentAbolitionReasonConsts.OnCourt, null, 3, 0, (int)PunishmentType.Abolition).Count));
+            ret.Add(new ReportKCH6View(71, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "", PunishmentAbolitionReasonConsts.OnCourt, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
+            ret.Add(new ReportKCH6View(71, 9, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "", PunishmentAbolitionReasonConsts.OnCourt, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
+            ret.Add(new ReportKCH6View(71, 10, ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "", PunishmentAbolitionReasonConsts.OnCourt, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
+            ret.Add(new ReportKCH6View(71, 11, ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "", PunishmentAbolitionReasonConsts.OnCourt, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
 
 
             return ret;
@@ -496,11 +493,10 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
             ret.Add(new ReportKCH6View(row, col++, row27.Count));
             ret.Add(new ReportKCH6View(row, col++, row28.Count));
 
-            // Resolution-dated counts (dateType 2, articleType 2, punishmentType 1) with
-            // punishmentId 1.
-            var row29 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "8.23", 1, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row30 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 1, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row31 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 19.22", 1, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
+            // Resolution-dated counts with punishmentId 1.
+            var row29 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "8.23", 1, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row30 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 1, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row31 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 19.22", 1, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
 
             ret.Add(new ReportKCH6View(row, col++, row29.Count));
             ret.Add(new ReportKCH6View(row, col++, row30.Count));
@@ -508,16 +504,16 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
 
             // Each result supplies both a Count column and, ten columns later, a Sum column from
             // the same query.
-            var row42 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "8.23", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row43 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row44 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row45 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row46 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row47 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "8.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row48 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "9.3", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row49 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row50 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
-            var row51 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, 2, 2, 1);
+            var row42 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "8.23", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row43 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row44 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row45 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row46 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row47 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "8.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row48 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "9.3", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row49 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row50 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row51 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
 
             ret.Add(new ReportKCH6View(row, col++, row42.Count));
             ret.Add(new ReportKCH6View(row, col++, row43.Count));
@@ -545,30 +541,30 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
 
             // Three abolition counts follow, one per typePersonId (3, 1, 2). Unlike the full form,
             // this row has no column for typePersonId 4.
-            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, 3, 0, (int)PunishmentType.Abolition).Count));
-            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, 3, 0, (int)PunishmentType.Abolition).Count));
-            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, 3, 0, (int)PunishmentType.Abolition).Count));
-            // Same filter as cell (61,2) of the full form: dateType 1, articleType 1 and no
-            // punishment filter.
-            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", null, ProtocolSolutionConsts.SubmittedToCourt, 1, 1).Count));
-            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.4", 1, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
+            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
+            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
+            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "", PunishmentAbolitionReasonConsts.HigherAuthority, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
+            // Same filter as cell (61,2) of the full form: the Protocol date and article types and
+            // no punishment filter.
+            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", null, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Protocol, (int)ClauseType.Protocol).Count));
+            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.4", 1, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
 
             // Each of these fourteen results fills a Count column and, fourteen columns later, a
             // Sum column.
-            var row58 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var row59 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "17.7", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var row60 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "17.9", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var row61 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.4", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var row62 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var row63 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "19.26", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var row64 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var row65 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "17.7", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var row66 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.4", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var row67 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var row68 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "19.6", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var row69 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var row70 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
-            var row71 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1);
+            var row58 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row59 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "17.7", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row60 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "17.9", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row61 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.4", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row62 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row63 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "19.26", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row64 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row65 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "17.7", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row66 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.4", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row67 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row68 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "19.6", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row69 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row70 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.19.5", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var row71 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст.20.25", 3, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
 
             ret.Add(new ReportKCH6View(row, col++, row58.Count));
             ret.Add(new ReportKCH6View(row, col++, row59.Count));
@@ -602,11 +598,11 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
 
             // These five trailing columns match the full-form cells (55,8), (58,9) and the OnCourt
             // abolition counts, limited to typePersonId 3, 1 and 2.
-            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 2, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.5", 6, ProtocolSolutionConsts.SubmittedToCourt, 2, 2, 1).Count));
-            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "", PunishmentAbolitionReasonConsts.OnCourt, null, 3, 0, (int)PunishmentType.Abolition).Count));
-            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "", PunishmentAbolitionReasonConsts.OnCourt, null, 3, 0, (int)PunishmentType.Abolition).Count));
-            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "", PunishmentAbolitionReasonConsts.OnCourt, null, 3, 0, (int)PunishmentType.Abolition).Count));
+            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 2, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст.19.5", 6, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
+            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "", PunishmentAbolitionReasonConsts.OnCourt, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
+            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "", PunishmentAbolitionReasonConsts.OnCourt, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
+            ret.Add(new ReportKCH6View(row, col++, ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "", PunishmentAbolitionReasonConsts.OnCourt, null, (int)DateType.Abolition, 0, (int)PunishmentType.Abolition).Count));
 
             return ret;
         }
