@@ -155,49 +155,49 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
             ret.Add(new ReportKCH6View(40, 2, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 19.22", 1, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
 
             // Each result is kept so that its Count and its Sum fill two cells from a single
-            // query. The Sum cell sits seven rows below the Count cell: for example, row42's Count
-            // goes to (42,3) and its Sum to (49,3).
-            var row42 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "8.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
-            var row43 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "8.23", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
-            var row44 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
-            var row45 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "9.3", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
-            var row46 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
-            var row47 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
-            var row48 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
-            var row49 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
-            var row50 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
-            var row51 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
-            var row52 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
-            var row53 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            // query. The Sum cell sits seven rows below the Count cell: for example, igtn42_3's
+            // Count goes to (42,3) and its Sum to (49,3). The suffix in each variable name is its
+            // Count cell.
+            var igtn42_3 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "8.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var igtn43_2 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "8.23", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var igtn44_2 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "9.3", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var igtn44_3 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "9.3", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var igtn45_2 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var igtn46_2 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var igtn46_4 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var igtn46_5 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.2 ст. 12.37", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var igtn47_2 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var igtn47_3 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 1, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var igtn47_4 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
+            var igtn47_5 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "ч.1 ст. 19.22", 3, ProtocolSolutionConsts.ConsideredInIGTN, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol);
 
-            // Count cells for the held results. The variable names do not always match the target
-            // row: row45 goes to (44,3), row46 to (45,2).
-            ret.Add(new ReportKCH6View(42, 3, row42.Count));
-            ret.Add(new ReportKCH6View(43, 2, row43.Count));
-            ret.Add(new ReportKCH6View(44, 2, row44.Count));
-            ret.Add(new ReportKCH6View(44, 3, row45.Count));
-            ret.Add(new ReportKCH6View(45, 2, row46.Count));
-            ret.Add(new ReportKCH6View(46, 2, row47.Count));
-            ret.Add(new ReportKCH6View(46, 4, row48.Count));
-            ret.Add(new ReportKCH6View(46, 5, row49.Count));
-            ret.Add(new ReportKCH6View(47, 2, row50.Count));
-            ret.Add(new ReportKCH6View(47, 3, row51.Count));
-            ret.Add(new ReportKCH6View(47, 4, row52.Count));
-            ret.Add(new ReportKCH6View(47, 5, row53.Count));
+            // Count cells for the held results.
+            ret.Add(new ReportKCH6View(42, 3, igtn42_3.Count));
+            ret.Add(new ReportKCH6View(43, 2, igtn43_2.Count));
+            ret.Add(new ReportKCH6View(44, 2, igtn44_2.Count));
+            ret.Add(new ReportKCH6View(44, 3, igtn44_3.Count));
+            ret.Add(new ReportKCH6View(45, 2, igtn45_2.Count));
+            ret.Add(new ReportKCH6View(46, 2, igtn46_2.Count));
+            ret.Add(new ReportKCH6View(46, 4, igtn46_4.Count));
+            ret.Add(new ReportKCH6View(46, 5, igtn46_5.Count));
+            ret.Add(new ReportKCH6View(47, 2, igtn47_2.Count));
+            ret.Add(new ReportKCH6View(47, 3, igtn47_3.Count));
+            ret.Add(new ReportKCH6View(47, 4, igtn47_4.Count));
+            ret.Add(new ReportKCH6View(47, 5, igtn47_5.Count));
 
             // Sum cells, each seven rows below the Count cell of the same result.
-            ret.Add(new ReportKCH6View(49, 3, row42.Sum));
-            ret.Add(new ReportKCH6View(50, 2, row43.Sum));
-            ret.Add(new ReportKCH6View(51, 2, row44.Sum));
-            ret.Add(new ReportKCH6View(51, 3, row45.Sum));
-            ret.Add(new ReportKCH6View(52, 2, row46.Sum));
-            ret.Add(new ReportKCH6View(53, 2, row47.Sum));
-            ret.Add(new ReportKCH6View(53, 4, row48.Sum));
-            ret.Add(new ReportKCH6View(53, 5, row49.Sum));
-            ret.Add(new ReportKCH6View(54, 2, row50.Sum));
-            ret.Add(new ReportKCH6View(54, 3, row51.Sum));
-            ret.Add(new ReportKCH6View(54, 4, row52.Sum));
-            ret.Add(new ReportKCH6View(54, 5, row53.Sum));
+            ret.Add(new ReportKCH6View(49, 3, igtn42_3.Sum));
+            ret.Add(new ReportKCH6View(50, 2, igtn43_2.Sum));
+            ret.Add(new ReportKCH6View(51, 2, igtn44_2.Sum));
+            ret.Add(new ReportKCH6View(51, 3, igtn44_3.Sum));
+            ret.Add(new ReportKCH6View(52, 2, igtn45_2.Sum));
+            ret.Add(new ReportKCH6View(53, 2, igtn46_2.Sum));
+            ret.Add(new ReportKCH6View(53, 4, igtn46_4.Sum));
+            ret.Add(new ReportKCH6View(53, 5, igtn46_5.Sum));
+            ret.Add(new ReportKCH6View(54, 2, igtn47_2.Sum));
+            ret.Add(new ReportKCH6View(54, 3, igtn47_3.Sum));
+            ret.Add(new ReportKCH6View(54, 4, igtn47_4.Sum));
+            ret.Add(new ReportKCH6View(54, 5, igtn47_5.Sum));
 
             // Uses DateType.Abolition with articleType 0, and puts the abolition
             // reason in the punishmentId slot. The four calls differ only in typePersonId, which
@@ -400,9 +400,9 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
             ret.Add(new ReportKCH6View(63, 10, ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "ч.3 ст.14.43", 7, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
             // Two typePersonId values are counted separately and added into the single cell
             // (64,10). If 2 is selected and 4 is selected, for example, the cell gets 2 + 4 = 6.
-            var row101 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "17.7", 7, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count;
-            var row102 = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "17.7", 7, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count;
-            ret.Add(new ReportKCH6View(64, 10, row101 + row102));
+            var typePerson2Count = ReportKCH6Sub(inspectorateId, beginDate, endDate, 2, "17.7", 7, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count;
+            var typePerson4Count = ReportKCH6Sub(inspectorateId, beginDate, endDate, 4, "17.7", 7, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count;
+            ret.Add(new ReportKCH6View(64, 10, typePerson2Count + typePerson4Count));
             ret.Add(new ReportKCH6View(66, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.20.25", 4, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
             ret.Add(new ReportKCH6View(68, 8, ReportKCH6Sub(inspectorateId, beginDate, endDate, 3, "ч.1 ст.20.25", 5, ProtocolSolutionConsts.SubmittedToCourt, (int)DateType.Resolution, (int)ClauseType.Resolution, (int)PunishmentType.Protocol).Count));
             // Same shape as the higher-authority abolition cells, using the OnCourt reason and
