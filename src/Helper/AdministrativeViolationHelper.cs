@@ -26,7 +26,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Helper
             {
                 // The second parameter is passed as null, so ISNULL keeps every inspectorate and
                 // the search is not limited to one.
-                IEnumerable<Object> query0 = uow.ExecuteQuery<FoundPerson>(@"Select Id, NameNew, BirthDate from (
+                var foundPersons = uow.ExecuteQuery<FoundPerson>(@"Select Id, NameNew, BirthDate from (
                     Select
                     id,UPPER(
                     REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(Name,' ',''),'#',''),'_',''),'-',''),')',''),'(',''),'*',''),'""',''),'''','')) as NameNew,
@@ -35,7 +35,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation.Helper
                 where p.NameNew={0}", newName, null);
                 // The birth date is compared only here, in memory, after the name filter in SQL.
                 // When several people match, the first one returned is used.
-                long? personId = (query0.ToList().Where(x => ((FoundPerson)x).NameNew == newName && ((FoundPerson)x).BirthDate == argument.BirthDate)).Select(x => ((FoundPerson)x).Id).FirstOrDefault();
+                long? personId = foundPersons.Where(x => x.NameNew == newName && x.BirthDate == argument.BirthDate).Select(x => x.Id).FirstOrDefault();
                 if (personId.HasValue)
                 {
                     var person = new PersonViewDAO(uow).GetById(personId.Value);
