@@ -49,7 +49,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         /// </summary>
         public override Presentment GetById(long id)
         {
-            var val = DbSet.Where(x => x.Id == id)
+            var presentment = DbSet.Where(x => x.Id == id)
                 .Include(x => x.Person)
                 .Include(x => x.AdministrativeViolation.Select(z => z.TypePerson))
                 .Include(x => x.AdministrativeViolation.Select(z => z.AdministrationViolationDecision.PunishmentType))
@@ -62,9 +62,8 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
                 .Include(x => x.OfficialPerson).Single();
             // Loads the operation's special documents into the same unit of work so they are
             // reachable from the returned entity. The loader's own result is not kept.
-            OperationSpecialDocumentDAO specialDocumentDao = new OperationSpecialDocumentDAO(_unitOfWork);
-            specialDocumentDao.Load(id);
-            return val;
+            new OperationSpecialDocumentDAO(_unitOfWork).Load(id);
+            return presentment;
         }
 
         /// <summary>
@@ -177,8 +176,8 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
                 var personViewDAO = new PersonViewDAO(_unitOfWork);
                 // Payer person type is 2 when the person's group id is 2, otherwise 3. Value
                 // throws when Person_Id or PersonGroup_Id is null.
-                var person = personViewDAO.GetById(operation.Person_Id.Value).PersonGroup_Id.Value == 2L ? 2L : 3L;
-                administrativeViolation = administrativeViolationDAO.GetByPresentment(id, operation.Person_Id, person);
+                var payerTypePersonId = personViewDAO.GetById(operation.Person_Id.Value).PersonGroup_Id.Value == 2L ? 2L : 3L;
+                administrativeViolation = administrativeViolationDAO.GetByPresentment(id, operation.Person_Id, payerTypePersonId);
             }
             // Если для данного плательщика протоколы не созданы по представлению, то представление удаляется
             if (administrativeViolation == null)

@@ -19,10 +19,8 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         /// </summary>
         public List<PresentmentObjectViolation> GetByPresentmentId(long presentmentId)
         {
-            var result = DbSetView
-                .Where(X => X.Presentment_Id == presentmentId).ToList();
-
-            return result;
+            return DbSetView
+                .Where(x => x.Presentment_Id == presentmentId).ToList();
 
         }
     }

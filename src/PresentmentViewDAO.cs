@@ -65,8 +65,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         /// </summary>
         public override void DeleteAndCommit(long id)
         {
-            var presentmentDao = new PresentmentDAO(_unitOfWork);
-            presentmentDao.DeleteAndCommit(id);
+            new PresentmentDAO(_unitOfWork).DeleteAndCommit(id);
         }
     }
 }
