@@ -41,7 +41,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         {
             // Single throws when no prescription has this id, unlike GetByIdProperties, which
             // returns null.
-            AdministrativePrescription operationActs = DbSet
+            AdministrativePrescription prescription = DbSet
                 .Include(x => x.ArticleViolations)
                 .Include(x => x.ArticleViolations.TypePerson)
                 .Include(x => x.Inspector)
@@ -59,43 +59,23 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
             // The special documents, paid actions and submitted documents are loaded through the
             // same unit of work, so the tracked prescription has those collections filled in when
             // it is returned.
-            OperationSpecialDocumentDAO operationSpecialDocumentDAO =
-                new OperationSpecialDocumentDAO(_unitOfWork);
-
-            operationSpecialDocumentDAO.Load(id);
-
-            PaidActionDAO paidActionDAO = new PaidActionDAO(_unitOfWork);
-
-            paidActionDAO.Load(id);
-
-            SubmittedDocumentDAO submittedDocumentDAO =
-                new SubmittedDocumentDAO(_unitOfWork);
-
-            submittedDocumentDAO.Load(id);
-            return operationActs;
+            new OperationSpecialDocumentDAO(_unitOfWork).Load(id);
+            new PaidActionDAO(_unitOfWork).Load(id);
+            new SubmittedDocumentDAO(_unitOfWork).Load(id);
+            return prescription;
         }
 
         public AdministrativePrescription GetByIdProperties(long id)
         {
             // FirstOrDefault gives null for an unknown id, yet the related loads below still run
             // for that id.
-            AdministrativePrescription operationActs = DbSetView
+            AdministrativePrescription prescription = DbSetView
                 .FirstOrDefault(x => x.Id == id);
 
-            OperationSpecialDocumentDAO operationSpecialDocumentDAO =
-                new OperationSpecialDocumentDAO(_unitOfWork);
-
-            operationSpecialDocumentDAO.Load(id);
-
-            PaidActionDAO paidActionDAO = new PaidActionDAO(_unitOfWork);
-
-            paidActionDAO.Load(id);
-
-            SubmittedDocumentDAO submittedDocumentDAO =
-                new SubmittedDocumentDAO(_unitOfWork);
-
-            submittedDocumentDAO.Load(id);
-            return operationActs;
+            new OperationSpecialDocumentDAO(_unitOfWork).Load(id);
+            new PaidActionDAO(_unitOfWork).Load(id);
+            new SubmittedDocumentDAO(_unitOfWork).Load(id);
+            return prescription;
         }
 
         public override void SaveWithoutPayment(AdministrativePrescription operation, 
@@ -105,15 +85,15 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
             // The prescription document is matched by its foreign key, or by the loaded
             // navigation's Id when the key is null, so it is found both on entities read from the
             // database and on ones built in memory before saving.
-            var s = operation.OperationSpecialDocument.Where(
+            var prescriptionDocument = operation.OperationSpecialDocument.Where(
                 x => (x.SpecialDocumentType_Id ?? x.SpecialDocumentType.Id) == 
                      PlatformSpecialDocumentTypeConsts.Prescription)
                     .FirstOrDefault();
 
-            if (s != null)
+            if (prescriptionDocument != null)
             {
-                operation.PrescriptionSerie = s.SpecialDocument.SpecialDocumentBlock.Serie;
-                operation.PrescriptionNumber = s.SpecialDocument.Number;
+                operation.PrescriptionSerie = prescriptionDocument.SpecialDocument.SpecialDocumentBlock.Serie;
+                operation.PrescriptionNumber = prescriptionDocument.SpecialDocument.Number;
             }
             else
             {
@@ -140,7 +120,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         /// </summary>
         public AdministrativePrescription GetByIdForUpdateRevisionViolation(long id)
         {
-            AdministrativePrescription operationActs = DbSet
+            return DbSet
                 .Include(x => x.ArticleViolations)
                 .Include(x => x.ArticleViolations.TypePerson)
                 .Include(x => x.Inspector)
@@ -154,8 +134,6 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
                 .Include(x => x.TypePerson)
                 .Include(x => x.OfficialPerson)
                 .Single(x => x.Id == id);
-
-            return operationActs;
         }
 
         /// <summary>
