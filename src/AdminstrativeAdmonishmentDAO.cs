@@ -48,8 +48,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
                     .Single();
             // Loads the operation's special documents into the same unit of work, so they appear
             // on the returned entity's navigation collection.
-            OperationSpecialDocumentDAO operationSpecialDocumentDAO = new OperationSpecialDocumentDAO(_unitOfWork);
-            operationSpecialDocumentDAO.Load(id);
+            new OperationSpecialDocumentDAO(_unitOfWork).Load(id);
                     return administrativeAdmonishment;
                 
 
@@ -59,16 +58,16 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
 		{
             // The type id may be set only through the navigation property on new, unsaved links,
             // so both are checked.
-            OperationSpecialDocument SD1 = operation.OperationSpecialDocument
+            OperationSpecialDocument admonishmentDocument = operation.OperationSpecialDocument
                 .Where(x => (x.SpecialDocumentType_Id.HasValue ? x.SpecialDocumentType_Id : x.SpecialDocumentType.Id) == PlatformSpecialDocumentTypeConsts.AdministrativeAdmonishment)
                 .FirstOrDefault();
 
             // Serie and number are copied from the admonishment document onto the operation; when
             // the document is absent they are cleared so an edit cannot leave stale values.
-            if (SD1 != null)
+            if (admonishmentDocument != null)
             {
-                operation.AdmonishmentSerie = SD1.SpecialDocument.SpecialDocumentBlock.Serie;
-                operation.AdmonishmentNumber = SD1.SpecialDocument.Number;
+                operation.AdmonishmentSerie = admonishmentDocument.SpecialDocument.SpecialDocumentBlock.Serie;
+                operation.AdmonishmentNumber = admonishmentDocument.SpecialDocument.Number;
 
             }
             else

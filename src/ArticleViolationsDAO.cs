@@ -70,10 +70,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         /// </summary>
         public ArticleViolations GetArticleViolationByNumber(string number, long idTypePerson)
         {
-
-            var q = DbSet.Include(x => x.TypePerson).Where(x => x.TypePerson.Id == idTypePerson && x.Number == number).OrderBy(x=>x.OrderNumber);
-            ArticleViolations entity = q.FirstOrDefault();
-            return entity;
+            return DbSet.Include(x => x.TypePerson).Where(x => x.TypePerson.Id == idTypePerson && x.Number == number).OrderBy(x=>x.OrderNumber).FirstOrDefault();
         }
 
         

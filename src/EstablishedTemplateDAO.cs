@@ -30,11 +30,9 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         /// </summary>
         public IList EstablishedTemplateByAdministrativeViolationId(long AdministrativeViolation_Id)
         {
-            var z = DbSet.Include(x => x.ArticleViolations).
+            return DbSet.Include(x => x.ArticleViolations).
                 Include(x => x.ArticleViolations.TypePerson).
                 Where(x => x.ArticleViolations.Id == AdministrativeViolation_Id).ToList();
-
-            return z;
         }
 
     }

@@ -26,9 +26,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         {
             // Reads DbSet directly rather than DbSetView, so the result is not sorted by article
             // number; returns an empty list when no template matches.
-            var z = DbSet.Include(x => x.ArticleViolations).Include(x => x.ArticleViolations.TypePerson).Where(x => x.ArticleViolations.Id == AdministrativeViolation_Id).ToList();
-
-            return z;
+            return DbSet.Include(x => x.ArticleViolations).Include(x => x.ArticleViolations.TypePerson).Where(x => x.ArticleViolations.Id == AdministrativeViolation_Id).ToList();
         }
     }
 }
