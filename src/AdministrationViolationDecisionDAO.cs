@@ -59,7 +59,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         /// <summary>
         /// A null inspectorateId returns decisions for all inspectorates.
         /// </summary>
-        public System.Collections.Generic.List<AdministrationViolationDecision> GetForInspectorate(System.Nullable<long> inspectorateId)
+        public List<AdministrationViolationDecision> GetForInspectorate(long? inspectorateId)
         {
             if (inspectorateId.HasValue)
                 return DbSetView

@@ -60,7 +60,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
 		{
 			if (sort == null || !SortPattern.IsMatch(sort))
 				sort = "(SELECT NULL)";
-            return String.Format("select * from (select row_number() over(order by " + sort + ", Id) as _pagenumber, t.* from ({0}) t) q where _pagenumber between {1} and {2} order by " + sort, s, start + 1, start + limit, sort);
+            return String.Format("select * from (select row_number() over(order by " + sort + ", Id) as _pagenumber, t.* from ({0}) t) q where _pagenumber between {1} and {2} order by " + sort, s, start + 1, start + limit);
 		}
 
 		public List<AdministrativePrescriptionView> GetWithPaging(

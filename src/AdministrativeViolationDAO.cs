@@ -51,7 +51,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
 
         public override Core.Data.AdministrativeViolation GetById(long id)
         {
-            var entitiy = DbSet.Include(x => x.AdministrationViolationDecision).
+            var entity = DbSet.Include(x => x.AdministrationViolationDecision).
                                 Include(x => x.AdministrationViolationDecision.ArticleViolations).
                                 Include(x => x.ArticleViolations).
                                 Include(x => x.ArticleViolations.TypePerson).
@@ -73,13 +73,13 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
             new PaidActionDAO(_unitOfWork).Load(id);
             new SubmittedDocumentDAO(_unitOfWork).Load(id);
 
-            return entitiy;
+            return entity;
         }
 
         public Core.Data.AdministrativeViolation GetByIdWithAllProperties(long id)
         {
             // Unlike GetById, First throws when no record has this id.
-            var entitiy = DbSet.Include(x => x.AdministrationViolationDecision).
+            var entity = DbSet.Include(x => x.AdministrationViolationDecision).
                                 Include(x => x.AdministrationViolationDecision.ArticleViolations).
                                 Include(x => x.ArticleViolations).
                                 Include(x => x.ArticleViolations.TypePerson).
@@ -99,7 +99,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
             new PaidActionDAO(_unitOfWork).Load(id);
             new SubmittedDocumentDAO(_unitOfWork).Load(id);
 
-            return entitiy;
+            return entity;
         }
 
         public bool IsDoubleDecision(long id)

@@ -192,7 +192,7 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         /// <param name="id">Id сущности <see cref="AdministrativeViolation"/></param>
         public override AdministrativeViolation GetById(long id)
         {
-            var accounts = new PaidActionDAO(_unitOfWork).Load(id); //загрузка представления об учтенных начислениях
+            new PaidActionDAO(_unitOfWork).Load(id); //загрузка представления об учтенных начислениях
             return base.GetById(id);
         }
 

@@ -23,8 +23,6 @@ namespace IS.DaldeNia.DAL.AdministrativeViolation
         /// </summary>
         public List<ViolationAttractionView> Get(long personNumber, bool isArchive, long? inspectorate_Id = null, int selectTop = -1)
         {
-            DateTime today = DateHelper.EndOfDay(DateTime.Now.Date);
-
             if (selectTop < 1)
             {
                 _unitOfWork.ExecuteQuery<ViolationAttractionView>(
