@@ -1,9 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.DAL.Common;
-using IS.DaldeNia.Platform.Common;
 using IS.DaldeNia.Platform.Core.Data.Consts;
 using IS.DaldeNia.Platform.DAL.Common;
 
